@@ -12,7 +12,6 @@ namespace zaiko.Tests
     using System.Threading;
     using System.Windows.Forms;
     using zaiko.Object;
-    using Xunit;
 
     /// <summary>
     /// Program と同じように画面を開き、ハンドラを呼び、メッセージボックスの文言を記録して閉じる。
@@ -114,6 +113,7 @@ namespace zaiko.Tests
             this.timer.Stop();
             this.form.Close();
             this.form.Dispose();
+            Directory.Delete(this.folder, true);
         }
     }
 }
