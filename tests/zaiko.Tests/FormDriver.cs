@@ -40,10 +40,7 @@ namespace zaiko.Tests
         {
             foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
             {
-                lock (this.messages)
-                {
-                    this.messages.Add((string)box.GetType().GetField("msgbox_text", members).GetValue(box));
-                }
+                this.messages.Add((string)box.GetType().GetField("msgbox_text", members).GetValue(box));
                 box.Close();
             }
         }
