@@ -16,7 +16,7 @@ namespace zaiko.Tests
     {
         private static readonly DateTime first = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
 
-        private static string openReportTab(FormDriver driver)
+        private static string openReportTab(FormDriver driver, params string[] moreOrders)
         {
             // xunit のテスト用 AppDomain では ApplicationBase の末尾に "/" が無いため、
             // 画面（reportOutput）が探す "<ApplicationBase>template/korokasi.xls" にもひな形を置く
@@ -26,9 +26,9 @@ namespace zaiko.Tests
                 Directory.CreateDirectory(applicationBase + "template");
                 File.Copy(Path.Combine(applicationBase, "template", "korokasi.xls"), applicationBase + "template/korokasi.xls", true);
             }
-            driver.importCsv(first, "P001,部品A,10," + first.AddDays(1).ToString("yyyy/MM/dd"),
+            driver.importCsv(first, new[] { "P001,部品A,10," + first.AddDays(1).ToString("yyyy/MM/dd"),
                 "P002,部品B,7," + first.AddDays(2).ToString("yyyy/MM/dd"),
-                "P003,部品C,3," + first.AddDays(3).ToString("yyyy/MM/dd"));
+                "P003,部品C,3," + first.AddDays(3).ToString("yyyy/MM/dd") }.Concat(moreOrders).ToArray());
             driver.selectTab(2);
             driver.messages.Clear();
             string output = Path.Combine(driver.folder, "out");
@@ -71,6 +71,23 @@ namespace zaiko.Tests
                     Assert.Equal(week[(int)first.AddDays(d).DayOfWeek], sheet.GetRow(12).GetCell(d + 2).StringCellValue);
                     Assert.Equal(d == 1 ? "10" : "", sheet.GetRow(16).GetCell(d + 2).StringCellValue);
                 }
+            }
+        }
+
+        [Fact]
+        public void cancelStopsRunningOutput()
+        {
+            using (FormDriver driver = new FormDriver())
+            {
+                string[] moreOrders = Enumerable.Range(4, 40).Select(i => "P" + i.ToString("000") + ",部品" + i + ",1," + first.ToString("yyyy/MM/dd")).ToArray();
+                string output = openReportTab(driver, moreOrders);
+
+                driver.click("butDataOutput_Click");
+                driver.click("butCanl_Click");
+                driver.waitOutput();
+
+                Assert.Equal(new[] { "データ展開がキャンセルされました。" }, driver.messages);
+                Assert.True(writtenFiles(output).Length < 3 + moreOrders.Length);
             }
         }
 
