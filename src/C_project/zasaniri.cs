@@ -143,6 +143,10 @@ using System.Data.OleDb;
 
         private void butUpdate_Click(object sender, EventArgs e)
         {
+            if (this.gridData == null || this.gridData.Rows.Count == 0)
+            {
+                return;
+            }
             int dataCount = this.gridData.Rows.Count;
             int zaikoCount = 0;
             DbConnection dbConncetion = new DbConnection();
@@ -409,7 +413,7 @@ using System.Data.OleDb;
             sb.Append(escapeSql(inputFlg));
             sb.Append("' where BUHIN_CD=");
             sb.Append("'");
-            sb.Append(escapeSql(cbxBuhi.SelectedValue));
+            sb.Append(escapeSql(this.search_buhi_cd));
             sb.Append("'");
             sb.Append(" AND ");
             sb.Append(" OBJ_DATE = #");
@@ -468,7 +472,7 @@ using System.Data.OleDb;
             sb.Append(" WHERE ");
             sb.Append(" BUHIN_CD = ");
             sb.Append("'");
-            sb.Append(escapeSql(cbxBuhi.SelectedValue));
+            sb.Append(escapeSql(this.search_buhi_cd));
             sb.Append("'");
             sb.Append(" AND ");
             sb.Append(" OBJ_DATE >= #");
@@ -487,7 +491,7 @@ using System.Data.OleDb;
             sb.Append(" WHERE ");
             sb.Append(" BUHIN_CD = ");
             sb.Append("'");
-            sb.Append(escapeSql(cbxBuhi.SelectedValue));
+            sb.Append(escapeSql(this.search_buhi_cd));
             sb.Append("'");
 
             if (!string.IsNullOrEmpty(this.search_year))
@@ -879,6 +883,8 @@ using System.Data.OleDb;
                     no = (int)i;
                     deleteNo.Add(no);
                 }
+                // 追加した行は Delete で即時に消え、後ろの行がずれるため、後ろから削除する
+                deleteNo.Reverse();
                 foreach (int i in deleteNo)
                 {
                     no = i;
@@ -918,6 +924,18 @@ using System.Data.OleDb;
             if (checkFlg && string.IsNullOrEmpty(this.cbxKorogasiMonth.Text))
             {
                 MessageBox.Show("転がし表基準月を入力ください。");
+                checkFlg = false;
+            }
+            int korogasiYear;
+            if (checkFlg && (!int.TryParse(this.txtKorogasiYear.Text, out korogasiYear) || this.txtKorogasiYear.Text.Length != 4))
+            {
+                MessageBox.Show("年に四桁の数字を入力ください。");
+                checkFlg = false;
+            }
+            int korogasiMonth;
+            if (checkFlg && (!int.TryParse(this.cbxKorogasiMonth.Text, out korogasiMonth) || this.cbxKorogasiMonth.Text.Length != 2 || korogasiMonth < 1 || korogasiMonth > 12))
+            {
+                MessageBox.Show("01から12まで選択ください");
                 checkFlg = false;
             }
             string newMonth = System.DateTime.Now.Month.ToString().PadLeft(2, '0');
@@ -963,7 +981,8 @@ using System.Data.OleDb;
                {
                 // データ展開開始
                 string standardDate = this.txtKorogasiYear.Text + this.cbxKorogasiMonth.Text + "01";
-                outPutThread = new Thread(() => this.reportOutput(standardDate));
+                bool allOutput = this.radAllOutput.Checked;
+                outPutThread = new Thread(() => this.reportOutput(standardDate, fileTakePath, allOutput));
                 outPutThread.Start();
 
             }
@@ -993,13 +1012,15 @@ using System.Data.OleDb;
         /// report data outout
         /// </summary>
         /// <param name="standardDate">転がし表基準年月</param>
-        private void reportOutput(string standardDate)
+        /// <param name="fileTakePath">出力フォルダ（画面のスレッドで読んだもの）</param>
+        /// <param name="allOutput">全て出力か（画面のスレッドで読んだもの）</param>
+        private void reportOutput(string standardDate, string fileTakePath, bool allOutput)
         {
             string applicationPath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
             string filePath = applicationPath + "template";
             filePath += "/korokasi.xls";
-            string outPutFilePath = this.txtFolderPath.Text + "/";
-            if (this.radAllOutput.Checked)
+            string outPutFilePath = fileTakePath + "/";
+            if (allOutput)
             {
                 int dataCount = this.lisBuhinData.Rows.Count;
                 for (int i = 0; i < dataCount; i++)
@@ -1012,7 +1033,7 @@ using System.Data.OleDb;
                     this.reportRealOutput(standardDate, realOutPutPath, buhinCode, buhiName);
                 }
             }
-            if (this.radCustomOutput.Checked)
+            if (!allOutput)
             {
                 int dataCount = this.outputBuhinData.Rows.Count;
                 for (int i = 0; i < dataCount; i++)

@@ -104,6 +104,8 @@ namespace zaiko.Tests
                     new[] { Path.Combine(output, "missing"), first.ToString("yyyy"), first.ToString("MM"), "選択したフォルダパスが間違います" },
                     new[] { output, nextMonth.ToString("yyyy"), nextMonth.ToString("MM"), "以前の年月を入力ください。" },
                     new[] { output, first.ToString("yyyy"), first.ToString("MM"), "出力部品種別を選択ください。" },
+                    new[] { output, first.ToString("yyyy").Substring(0, 3), first.ToString("MM"), "年に四桁の数字を入力ください。" },
+                    new[] { output, first.AddYears(-1).ToString("yyyy"), "1", "01から12まで選択ください" },
                 };
                 foreach (string[] condition in cases)
                 {
@@ -136,9 +138,13 @@ namespace zaiko.Tests
                 parts.SetSelected(0, true);
                 parts.SetSelected(2, true);
                 driver.click("butAdd_Click");
-                Assert.Equal(new[] { "部品A", "部品C" }, outputParts.Items.Cast<object>().Select(outputParts.GetItemText));
+                parts.ClearSelected();
+                parts.SetSelected(1, true);
+                driver.click("butAdd_Click");
+                Assert.Equal(new[] { "部品A", "部品C", "部品B" }, outputParts.Items.Cast<object>().Select(outputParts.GetItemText));
                 outputParts.ClearSelected();
                 outputParts.SetSelected(0, true);
+                outputParts.SetSelected(2, true);
                 driver.click("butDelete_Click");
                 Assert.Equal(new[] { "部品C" }, outputParts.Items.Cast<object>().Select(outputParts.GetItemText));
 

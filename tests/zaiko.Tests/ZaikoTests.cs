@@ -155,5 +155,29 @@ namespace zaiko.Tests
                 Assert.Equal(days, driver.get<DataGridView>("dgvZaikoRho").Rows.Count);
             }
         }
+
+        [Fact]
+        public void updateTouchesOnlySearchedRows()
+        {
+            using (FormDriver driver = new FormDriver())
+            {
+                openZaikoTab(driver);
+                driver.click("butUpdate_Click");
+                searchMonth(driver);
+                edit(driver, 0, 3, 100);
+                driver.get<ComboBox>("cbxBuhi").SelectedValue = "P002";
+
+                driver.click("butUpdate_Click");
+
+                Assert.Equal(new[] { "更新しました。" }, driver.messages);
+                Assert.Equal(100L, driver.query("SELECT STS_ZAIKO_COUNT FROM KOROGASI_TBL WHERE BUHIN_CD='P001' AND OBJ_DATE=#" + first.ToString("yyyy/MM/dd") + "#").Rows[0][0]);
+                Assert.Equal(0, driver.query("SELECT * FROM KOROGASI_TBL WHERE BUHIN_CD='P002' AND STS_ZAIKO_COUNT IS NOT NULL").Rows.Count);
+                driver.messages.Clear();
+                driver.get<TextBox>("txtZaikoYear").Text = "2000";
+                searchMonth(driver);
+                driver.click("butUpdate_Click");
+                Assert.Equal(new[] { "データが存在しません、検索条件を見直しください。" }, driver.messages);
+            }
+        }
     }
 }
