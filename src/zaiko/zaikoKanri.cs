@@ -234,7 +234,7 @@ using System.Data.OleDb;
             dbConncetion.close();
         }
 
-        private void dgvZaikoRho_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
+        private void dgvZaikoRyo_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
         {
             if (e.RowIndex > -1 && e.ColumnIndex > -1)
             {
@@ -268,7 +268,7 @@ using System.Data.OleDb;
 
    
         // this will be called  after user enter the grid cell  and this  leave the  grid cell.
-        private void dgvZaikoRho_CellEndEdit(object sender, DataGridViewCellEventArgs e)
+        private void dgvZaikoRyo_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
             if (e.RowIndex > -1 && e.ColumnIndex > -1)
             {
@@ -528,27 +528,27 @@ using System.Data.OleDb;
             {
                 MessageBox.Show("データが存在しません、検索条件を見直しください。");
             }
-            this.dgvZaikoRho.Columns[0].DataPropertyName = "OBJ_DATE";
-            this.dgvZaikoRho.Columns[1].DataPropertyName = "FOB_CHINA";
-            this.dgvZaikoRho.Columns[2].DataPropertyName = "STS_ARRIVAL";
-            this.dgvZaikoRho.Columns[3].DataPropertyName = "STS_ZAIKO_COUNT";
-            this.dgvZaikoRho.Columns[4].DataPropertyName = "JALVELIA_ORDER_COUNT";
-            this.dgvZaikoRho.Columns[5].DataPropertyName = "INPUT_FLG";
-            this.dgvZaikoRho.DataSource = this.gridData;
+            this.dgvZaikoRyo.Columns[0].DataPropertyName = "OBJ_DATE";
+            this.dgvZaikoRyo.Columns[1].DataPropertyName = "FOB_CHINA";
+            this.dgvZaikoRyo.Columns[2].DataPropertyName = "STS_ARRIVAL";
+            this.dgvZaikoRyo.Columns[3].DataPropertyName = "STS_ZAIKO_COUNT";
+            this.dgvZaikoRyo.Columns[4].DataPropertyName = "JALVELIA_ORDER_COUNT";
+            this.dgvZaikoRyo.Columns[5].DataPropertyName = "INPUT_FLG";
+            this.dgvZaikoRyo.DataSource = this.gridData;
             saveData = this.gridData.Copy();
             string beforeLastDay = this.getBeforeLastDay();
-            int dataCount = this.dgvZaikoRho.Rows.Count;
+            int dataCount = this.dgvZaikoRyo.Rows.Count;
             for (int i = 0; i < dataCount; i++)
             {
-                string rowDate = this.dgvZaikoRho.Rows[i].Cells[0].Value.ToString();
+                string rowDate = this.dgvZaikoRyo.Rows[i].Cells[0].Value.ToString();
                 rowDate = rowDate.Replace("/", "");
                 if(rowDate.CompareTo(beforeLastDay) > 0)
                 {
-                    this.dgvZaikoRho.Rows[i].ReadOnly = false;
+                    this.dgvZaikoRyo.Rows[i].ReadOnly = false;
                 }
                 else
                 {
-                    this.dgvZaikoRho.Rows[i].ReadOnly = true;
+                    this.dgvZaikoRyo.Rows[i].ReadOnly = true;
                 }
              
             }
@@ -582,7 +582,7 @@ using System.Data.OleDb;
             } 
         }
 
-        private void butCvsRead_Click(object sender, EventArgs e)
+        private void butCsvRead_Click(object sender, EventArgs e)
         {           
             if(string.IsNullOrEmpty(this.txtCsvPath.Text))
             {
@@ -989,7 +989,7 @@ using System.Data.OleDb;
 
         }
 
-        private void butCanl_Click(object sender, EventArgs e)
+        private void butCancel_Click(object sender, EventArgs e)
         {
             // キャンセルする
             if (outPutThread != null)
@@ -1244,7 +1244,7 @@ using System.Data.OleDb;
             this.panel2 = new System.Windows.Forms.Panel();
             this.txtCsvPath = new System.Windows.Forms.TextBox();
             this.label1 = new System.Windows.Forms.Label();
-            this.butCvsRead = new System.Windows.Forms.Button();
+            this.butCsvRead = new System.Windows.Forms.Button();
             this.butCsvRefer = new System.Windows.Forms.Button();
             this.tabPage2 = new System.Windows.Forms.TabPage();
             this.panel1 = new System.Windows.Forms.Panel();
@@ -1260,7 +1260,7 @@ using System.Data.OleDb;
             this.label6 = new System.Windows.Forms.Label();
             this.label4 = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
-            this.dgvZaikoRho = new System.Windows.Forms.DataGridView();
+            this.dgvZaikoRyo = new System.Windows.Forms.DataGridView();
             this.ColHituke = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColFob = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColSts = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -1282,7 +1282,7 @@ using System.Data.OleDb;
             this.txtKorogasiYear = new System.Windows.Forms.TextBox();
             this.label8 = new System.Windows.Forms.Label();
             this.label9 = new System.Windows.Forms.Label();
-            this.butCanl = new System.Windows.Forms.Button();
+            this.butCancel = new System.Windows.Forms.Button();
             this.butDataOutput = new System.Windows.Forms.Button();
             this.butOutputRefer = new System.Windows.Forms.Button();
             this.txtFolderPath = new System.Windows.Forms.TextBox();
@@ -1294,7 +1294,7 @@ using System.Data.OleDb;
             this.panel2.SuspendLayout();
             this.tabPage2.SuspendLayout();
             this.panel1.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.dgvZaikoRho)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvZaikoRyo)).BeginInit();
             this.tabPage3.SuspendLayout();
             this.panel5.SuspendLayout();
             this.panel4.SuspendLayout();
@@ -1377,7 +1377,7 @@ using System.Data.OleDb;
             this.panel2.BackColor = System.Drawing.Color.LightGray;
             this.panel2.Controls.Add(this.txtCsvPath);
             this.panel2.Controls.Add(this.label1);
-            this.panel2.Controls.Add(this.butCvsRead);
+            this.panel2.Controls.Add(this.butCsvRead);
             this.panel2.Controls.Add(this.butCsvRefer);
             this.panel2.Location = new System.Drawing.Point(7, 6);
             this.panel2.Name = "panel2";
@@ -1400,15 +1400,15 @@ using System.Data.OleDb;
             this.label1.TabIndex = 0;
             this.label1.Text = "所要量csvファイルパス";
             // 
-            // butCvsRead
+            // butCsvRead
             // 
-            this.butCvsRead.Location = new System.Drawing.Point(542, 17);
-            this.butCvsRead.Name = "butCvsRead";
-            this.butCvsRead.Size = new System.Drawing.Size(75, 23);
-            this.butCvsRead.TabIndex = 3;
-            this.butCvsRead.Text = "取り込み";
-            this.butCvsRead.UseVisualStyleBackColor = true;
-            this.butCvsRead.Click += new System.EventHandler(this.butCvsRead_Click);
+            this.butCsvRead.Location = new System.Drawing.Point(542, 17);
+            this.butCsvRead.Name = "butCsvRead";
+            this.butCsvRead.Size = new System.Drawing.Size(75, 23);
+            this.butCsvRead.TabIndex = 3;
+            this.butCsvRead.Text = "取り込み";
+            this.butCsvRead.UseVisualStyleBackColor = true;
+            this.butCsvRead.Click += new System.EventHandler(this.butCsvRead_Click);
             // 
             // butCsvRefer
             // 
@@ -1423,7 +1423,7 @@ using System.Data.OleDb;
             // tabPage2
             // 
             this.tabPage2.Controls.Add(this.panel1);
-            this.tabPage2.Controls.Add(this.dgvZaikoRho);
+            this.tabPage2.Controls.Add(this.dgvZaikoRyo);
             this.tabPage2.Location = new System.Drawing.Point(4, 22);
             this.tabPage2.Name = "tabPage2";
             this.tabPage2.Padding = new System.Windows.Forms.Padding(3);
@@ -1605,10 +1605,10 @@ using System.Data.OleDb;
             this.label3.TabIndex = 0;
             this.label3.Text = "検索条件";
             // 
-            // dgvZaikoRho
+            // dgvZaikoRyo
             // 
-            this.dgvZaikoRho.AllowUserToAddRows = false;
-            this.dgvZaikoRho.AllowUserToDeleteRows = false;
+            this.dgvZaikoRyo.AllowUserToAddRows = false;
+            this.dgvZaikoRyo.AllowUserToDeleteRows = false;
             dataGridViewCellStyle1.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
             dataGridViewCellStyle1.BackColor = System.Drawing.SystemColors.Control;
             dataGridViewCellStyle1.Font = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
@@ -1616,23 +1616,23 @@ using System.Data.OleDb;
             dataGridViewCellStyle1.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             dataGridViewCellStyle1.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
             dataGridViewCellStyle1.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
-            this.dgvZaikoRho.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle1;
-            this.dgvZaikoRho.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this.dgvZaikoRho.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.dgvZaikoRyo.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle1;
+            this.dgvZaikoRyo.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.dgvZaikoRyo.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.ColHituke,
             this.ColFob,
             this.ColSts,
             this.ColStsZaiko,
             this.ColJalvelia,
             this.ColHidden});
-            this.dgvZaikoRho.Location = new System.Drawing.Point(6, 93);
-            this.dgvZaikoRho.Name = "dgvZaikoRho";
-            this.dgvZaikoRho.RowHeadersVisible = false;
-            this.dgvZaikoRho.RowTemplate.Height = 23;
-            this.dgvZaikoRho.Size = new System.Drawing.Size(650, 277);
-            this.dgvZaikoRho.TabIndex = 0;
-            this.dgvZaikoRho.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvZaikoRho_CellEndEdit);
-            this.dgvZaikoRho.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dgvZaikoRho_CellValidating);
+            this.dgvZaikoRyo.Location = new System.Drawing.Point(6, 93);
+            this.dgvZaikoRyo.Name = "dgvZaikoRyo";
+            this.dgvZaikoRyo.RowHeadersVisible = false;
+            this.dgvZaikoRyo.RowTemplate.Height = 23;
+            this.dgvZaikoRyo.Size = new System.Drawing.Size(650, 277);
+            this.dgvZaikoRyo.TabIndex = 0;
+            this.dgvZaikoRyo.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvZaikoRyo_CellEndEdit);
+            this.dgvZaikoRyo.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dgvZaikoRyo_CellValidating);
             // 
             // ColHituke
             // 
@@ -1777,7 +1777,7 @@ using System.Data.OleDb;
             this.panel4.Controls.Add(this.txtKorogasiYear);
             this.panel4.Controls.Add(this.label8);
             this.panel4.Controls.Add(this.label9);
-            this.panel4.Controls.Add(this.butCanl);
+            this.panel4.Controls.Add(this.butCancel);
             this.panel4.Controls.Add(this.butDataOutput);
             this.panel4.Controls.Add(this.butOutputRefer);
             this.panel4.Controls.Add(this.txtFolderPath);
@@ -1858,15 +1858,15 @@ using System.Data.OleDb;
             this.label9.TabIndex = 6;
             this.label9.Text = "年";
             // 
-            // butCanl
+            // butCancel
             // 
-            this.butCanl.Location = new System.Drawing.Point(549, 73);
-            this.butCanl.Name = "butCanl";
-            this.butCanl.Size = new System.Drawing.Size(75, 23);
-            this.butCanl.TabIndex = 4;
-            this.butCanl.Text = "キャンセル";
-            this.butCanl.UseVisualStyleBackColor = true;
-            this.butCanl.Click += new System.EventHandler(this.butCanl_Click);
+            this.butCancel.Location = new System.Drawing.Point(549, 73);
+            this.butCancel.Name = "butCancel";
+            this.butCancel.Size = new System.Drawing.Size(75, 23);
+            this.butCancel.TabIndex = 4;
+            this.butCancel.Text = "キャンセル";
+            this.butCancel.UseVisualStyleBackColor = true;
+            this.butCancel.Click += new System.EventHandler(this.butCancel_Click);
             // 
             // butDataOutput
             // 
@@ -1931,7 +1931,7 @@ using System.Data.OleDb;
             this.tabPage2.ResumeLayout(false);
             this.panel1.ResumeLayout(false);
             this.panel1.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.dgvZaikoRho)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvZaikoRyo)).EndInit();
             this.tabPage3.ResumeLayout(false);
             this.panel5.ResumeLayout(false);
             this.panel5.PerformLayout();
@@ -1949,11 +1949,11 @@ using System.Data.OleDb;
         private System.Windows.Forms.TabPage tabPage2;
         private System.Windows.Forms.TabPage tabPage3;
         private System.Windows.Forms.Button butZaikoInput;
-        private System.Windows.Forms.Button butCvsRead;
+        private System.Windows.Forms.Button butCsvRead;
         private System.Windows.Forms.Button butZaikoRef;
         private System.Windows.Forms.Button butCsvRefer;
         private System.Windows.Forms.TextBox txtZaikoPath;
-        private System.Windows.Forms.DataGridView dgvZaikoRho;
+        private System.Windows.Forms.DataGridView dgvZaikoRyo;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Label label3;
@@ -1965,7 +1965,7 @@ using System.Data.OleDb;
         private System.Windows.Forms.TextBox txtKorogasiYear;
         private System.Windows.Forms.Label label8;
         private System.Windows.Forms.Label label9;
-        private System.Windows.Forms.Button butCanl;
+        private System.Windows.Forms.Button butCancel;
         private System.Windows.Forms.Button butDataOutput;
         private System.Windows.Forms.Button butOutputRefer;
         private System.Windows.Forms.TextBox txtFolderPath;

@@ -74,7 +74,7 @@ namespace zaiko.Tests
             string path = Path.Combine(this.folder, fileDate.ToString("yyyyMMdd") + "_order.csv");
             File.WriteAllLines(path, orders.Select(order => toCsvLine(order.Split(','))), Encoding.UTF8);
             this.get<TextBox>("txtCsvPath").Text = path;
-            this.click("butCvsRead_Click");
+            this.click("butCsvRead_Click");
         }
 
         private static string toCsvLine(string[] order)

@@ -54,7 +54,7 @@ namespace zaiko.Tests
         {
             using (FormDriver driver = new FormDriver())
             {
-                driver.click("butCvsRead_Click");
+                driver.click("butCsvRead_Click");
 
                 Assert.Equal(new[] { "CSVファイルを選択ください。" }, driver.messages);
                 Assert.Equal(0, driver.query("SELECT BUHIN_CD FROM CUSTOMER_ORDER").Rows.Count);

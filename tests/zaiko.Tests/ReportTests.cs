@@ -83,7 +83,7 @@ namespace zaiko.Tests
                 string output = openReportTab(driver, moreOrders);
 
                 driver.click("butDataOutput_Click");
-                driver.click("butCanl_Click");
+                driver.click("butCancel_Click");
                 driver.waitOutput();
 
                 Assert.Equal(new[] { "データ展開がキャンセルされました。" }, driver.messages);

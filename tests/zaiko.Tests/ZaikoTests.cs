@@ -35,7 +35,7 @@ namespace zaiko.Tests
         private static void edit(FormDriver driver, int row, int column, object value)
         {
             driver.get<DataTable>("gridData").Rows[row][column] = value;
-            driver.call("dgvZaikoRho_CellEndEdit", driver.get<DataGridView>("dgvZaikoRho"), new DataGridViewCellEventArgs(column, row));
+            driver.call("dgvZaikoRyo_CellEndEdit", driver.get<DataGridView>("dgvZaikoRyo"), new DataGridViewCellEventArgs(column, row));
         }
 
         [Fact]
@@ -52,7 +52,7 @@ namespace zaiko.Tests
 
                 searchMonth(driver);
 
-                DataGridView grid = driver.get<DataGridView>("dgvZaikoRho");
+                DataGridView grid = driver.get<DataGridView>("dgvZaikoRyo");
                 Assert.Empty(driver.messages);
                 Assert.Equal(DateTime.DaysInMonth(first.Year, first.Month), grid.Rows.Count);
                 DateTime lastSunday = DateTime.Today.AddDays(-(int)DateTime.Today.DayOfWeek);
@@ -103,12 +103,12 @@ namespace zaiko.Tests
             {
                 openZaikoTab(driver);
                 searchMonth(driver);
-                DataGridView grid = driver.get<DataGridView>("dgvZaikoRho");
+                DataGridView grid = driver.get<DataGridView>("dgvZaikoRyo");
                 Func<int, string, bool> refused = (column, value) =>
                 {
                     DataGridViewCellValidatingEventArgs e = (DataGridViewCellValidatingEventArgs)Activator.CreateInstance(typeof(DataGridViewCellValidatingEventArgs),
                         BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, null, new object[] { column, 0, value }, null);
-                    driver.call("dgvZaikoRho_CellValidating", grid, e);
+                    driver.call("dgvZaikoRyo_CellValidating", grid, e);
                     return e.Cancel;
                 };
 
@@ -152,7 +152,7 @@ namespace zaiko.Tests
                 object[] expected = new object[] { 100L, 90L, 110L, 110L }.Concat(Enumerable.Repeat((object)105L, days - 4 + 2))
                     .Concat(Enumerable.Repeat((object)101L, 7)).Concat(new object[] { 7L, DBNull.Value }).ToArray();
                 Assert.Equal(expected, saved.Rows.Cast<DataRow>().Select(row => row[0]).ToArray());
-                Assert.Equal(days, driver.get<DataGridView>("dgvZaikoRho").Rows.Count);
+                Assert.Equal(days, driver.get<DataGridView>("dgvZaikoRyo").Rows.Count);
             }
         }
 
