@@ -45,10 +45,10 @@ using System.Data.OleDb;
             TabControl _tabMain = (TabControl)sender;
             if (_tabMain.SelectedIndex == 1)
             {
-                DbConnection dbConncetion = new DbConnection();
+                DbConnection dbConnection = new DbConnection();
 
-                string sqlKendoBuhisearch = "SELECT BUHIN_CD, BUHIN_NAME  FROM KOROGASI_TBL GROUP BY BUHIN_CD, BUHIN_NAME ORDER BY BUHIN_CD";
-                DataTable buhiData = dbConncetion.getDataTable(sqlKendoBuhisearch);
+                string sqlBuhinSearch = "SELECT BUHIN_CD, BUHIN_NAME  FROM KOROGASI_TBL GROUP BY BUHIN_CD, BUHIN_NAME ORDER BY BUHIN_CD";
+                DataTable buhiData = dbConnection.getDataTable(sqlBuhinSearch);
                 //データバインド
                 cbxBuhi.DataSource = buhiData;
                 cbxBuhi.DisplayMember = "BUHIN_NAME";
@@ -80,10 +80,10 @@ using System.Data.OleDb;
             }
              if (_tabMain.SelectedIndex == 2)
             {
-                DbConnection dbConncetion = new DbConnection();
+                DbConnection dbConnection = new DbConnection();
 
-                string sqlKendoBuhisearch = "SELECT BUHIN_CD, BUHIN_NAME  FROM KOROGASI_TBL GROUP BY BUHIN_CD, BUHIN_NAME ORDER BY BUHIN_CD";
-                this.lisBuhinData = dbConncetion.getDataTable(sqlKendoBuhisearch);
+                string sqlBuhinSearch = "SELECT BUHIN_CD, BUHIN_NAME  FROM KOROGASI_TBL GROUP BY BUHIN_CD, BUHIN_NAME ORDER BY BUHIN_CD";
+                this.lisBuhinData = dbConnection.getDataTable(sqlBuhinSearch);
                 //データバインド
                 lisBuhin.DataSource = this.lisBuhinData;
                 lisBuhin.DisplayMember = "BUHIN_NAME";
@@ -135,9 +135,9 @@ using System.Data.OleDb;
                 {
                     this.search_buhi_cd = cbxBuhi.SelectedValue.ToString();
                 }
-                DbConnection dbConncetion = new DbConnection();
-                this.searchAgain(dbConncetion);
-                dbConncetion.close();
+                DbConnection dbConnection = new DbConnection();
+                this.searchAgain(dbConnection);
+                dbConnection.close();
             }
         }
 
@@ -149,8 +149,8 @@ using System.Data.OleDb;
             }
             int dataCount = this.gridData.Rows.Count;
             int zaikoCount = 0;
-            DbConnection dbConncetion = new DbConnection();
-            int updataResult = 0;
+            DbConnection dbConnection = new DbConnection();
+            int updateResult = 0;
             string fobChina = null;
             string stsArrival = null;
             int stsZaikoCount = 0;
@@ -177,7 +177,7 @@ using System.Data.OleDb;
                     {
                         string oldDate = this.gridData.Rows[i][0].ToString();
                         string oldChangeDate = this.getNextDate(oldDate, -1);
-                        DataTable oldZaikoData = this.searchZaikoData(oldChangeDate, dbConncetion);
+                        DataTable oldZaikoData = this.searchZaikoData(oldChangeDate, dbConnection);
                         if (oldZaikoData.Rows.Count > 0 && !string.IsNullOrEmpty(oldZaikoData.Rows[0][3].ToString()))
                         {
                             zaikoCount = int.Parse(oldZaikoData.Rows[0][3].ToString());
@@ -196,8 +196,8 @@ using System.Data.OleDb;
                     zaikoCount = preZaikoCount;
                     stsZaikoCount = preZaikoCount;
                 }
-                updataResult = updateData(fobChina, stsArrival, stsZaikoCount, this.gridData.Rows[i][5].ToString(), this.gridData.Rows[i][0].ToString(), dbConncetion);
-                if (updataResult < 0)
+                updateResult = updateData(fobChina, stsArrival, stsZaikoCount, this.gridData.Rows[i][5].ToString(), this.gridData.Rows[i][0].ToString(), dbConnection);
+                if (updateResult < 0)
                 {
                     break;
                 }
@@ -207,7 +207,7 @@ using System.Data.OleDb;
             {
                 string afterDate = this.getNextDate(lastDate, 1);
                 lastDate = afterDate.Replace("#", "");
-                DataTable afterZaikoData = this.searchZaikoData(lastDate, dbConncetion);
+                DataTable afterZaikoData = this.searchZaikoData(lastDate, dbConnection);
 
                 if (afterZaikoData.Rows.Count == 0 || afterZaikoData.Rows[0][5].ToString() == "1")
                 {
@@ -216,13 +216,13 @@ using System.Data.OleDb;
                 int preZaikoCount = zaikoCount + (string.IsNullOrEmpty(afterZaikoData.Rows[0][2].ToString()) ? 0 : int.Parse(afterZaikoData.Rows[0][2].ToString()))
                             - (string.IsNullOrEmpty(afterZaikoData.Rows[0][4].ToString()) ? 0 : int.Parse(afterZaikoData.Rows[0][4].ToString()));
                 zaikoCount = preZaikoCount;
-                updataResult = updateData(afterZaikoData.Rows[0][1].ToString(), afterZaikoData.Rows[0][2].ToString(), preZaikoCount, afterZaikoData.Rows[0][5].ToString(), afterZaikoData.Rows[0][0].ToString(), dbConncetion);
-                if (updataResult < 0)
+                updateResult = updateData(afterZaikoData.Rows[0][1].ToString(), afterZaikoData.Rows[0][2].ToString(), preZaikoCount, afterZaikoData.Rows[0][5].ToString(), afterZaikoData.Rows[0][0].ToString(), dbConnection);
+                if (updateResult < 0)
                 {
                     break;
                 }
             }
-            if (updataResult > 0)
+            if (updateResult > 0)
             {
                 MessageBox.Show("更新しました。");
             }
@@ -230,8 +230,8 @@ using System.Data.OleDb;
             {
                 MessageBox.Show("更新失敗しました");
             }
-            this.searchAgain(dbConncetion);
-            dbConncetion.close();
+            this.searchAgain(dbConnection);
+            dbConnection.close();
         }
 
         private void dgvZaikoRyo_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
@@ -522,8 +522,8 @@ using System.Data.OleDb;
                 sb.Append(" order by OBJ_DATE");
             }
            
-            string qurey = sb.ToString();
-            gridData = dbConnection.getDataTable(qurey);
+            string query = sb.ToString();
+            gridData = dbConnection.getDataTable(query);
             if (gridData == null || gridData.Rows.Count == 0)
             {
                 MessageBox.Show("データが存在しません、検索条件を見直しください。");
@@ -559,9 +559,8 @@ using System.Data.OleDb;
             OpenFileDialog openFileDialog1 = new OpenFileDialog();
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                string prefix = System.IO.Path.GetExtension(openFileDialog1.FileName);
-                string suffix = ".csv";
-                if (!(prefix.Equals(suffix)))
+                string extension = System.IO.Path.GetExtension(openFileDialog1.FileName);
+                if (!(extension.Equals(".csv")))
                 {
                     MessageBox.Show("CSVファイルしか選択できない");
                 }
@@ -642,9 +641,9 @@ using System.Data.OleDb;
                 string deleteSql1 = "DELETE FROM " + "BUHIN_CD_TEM ";
                 dbConnection2.executeQuery(deleteSql1);
 
-                DataTable custumerDataBuhinCds = this.getCustomerDataBuhicd(objDate, dbConnection2);
+                DataTable customerDataBuhinCds = this.getCustomerDataBuhicd(objDate, dbConnection2);
                 string insertSql = null;
-            foreach (DataRow dr in custumerDataBuhinCds.Rows)
+            foreach (DataRow dr in customerDataBuhinCds.Rows)
                     {
                         insertSql = "insert into BUHIN_CD_TEM ( BUHIN_CD, BUHIN_NAME ) values( '" + escapeSql(dr[0]) + "','" + escapeSql(dr[1]) + "')";
                         dbConnection2.executeQuery(insertSql);
@@ -668,10 +667,10 @@ using System.Data.OleDb;
                 }
                 dbConnection3.close();
                 DbConnection dbConnection = new DbConnection();
-                string deletesql2 = "DELETE FROM " + " KOROGASI_TBL where OBJ_DATE >=#" + objDate + "#";
-                dbConnection.executeQuery(deletesql2);
-                string korogasiInserSql = "insert into KOROGASI_TBL (OBJ_DATE, BUHIN_CD,BUHIN_NAME, JALVELIA_ORDER_COUNT) select m.OBJ_DATE, m.BUHIN_CD, m.BUHIN_NAME, n.ORDER_COUNT from (select OBJ_DATE, BUHIN_CD,BUHIN_NAME   from OBJ_DATE_TEM , BUHIN_CD_TEM) m LEFT JOIN CUSTOMER_ORDER n ON m.BUHIN_CD = n.BUHIN_CD and m.OBJ_DATE = n.ORDER_OBJ_DATE";
-                    dbConnection.executeQuery(korogasiInserSql);
+                string deleteSql3 = "DELETE FROM " + " KOROGASI_TBL where OBJ_DATE >=#" + objDate + "#";
+                dbConnection.executeQuery(deleteSql3);
+                string korogasiInsertSql = "insert into KOROGASI_TBL (OBJ_DATE, BUHIN_CD,BUHIN_NAME, JALVELIA_ORDER_COUNT) select m.OBJ_DATE, m.BUHIN_CD, m.BUHIN_NAME, n.ORDER_COUNT from (select OBJ_DATE, BUHIN_CD,BUHIN_NAME   from OBJ_DATE_TEM , BUHIN_CD_TEM) m LEFT JOIN CUSTOMER_ORDER n ON m.BUHIN_CD = n.BUHIN_CD and m.OBJ_DATE = n.ORDER_OBJ_DATE";
+                    dbConnection.executeQuery(korogasiInsertSql);
                
                 dbConnection.close();
                 MessageBox.Show("success");
@@ -824,10 +823,10 @@ using System.Data.OleDb;
                     this.butAdd.Enabled = false;
                     this.butDelete.Enabled = false;
                 
-                    DbConnection dbConncetion = new DbConnection();
+                    DbConnection dbConnection = new DbConnection();
 
-                string sqlKendoBuhisearch = "SELECT BUHIN_CD, BUHIN_NAME  FROM KOROGASI_TBL GROUP BY BUHIN_CD, BUHIN_NAME ORDER BY BUHIN_CD";
-                this.lisBuhinData = dbConncetion.getDataTable(sqlKendoBuhisearch);
+                string sqlBuhinSearch = "SELECT BUHIN_CD, BUHIN_NAME  FROM KOROGASI_TBL GROUP BY BUHIN_CD, BUHIN_NAME ORDER BY BUHIN_CD";
+                this.lisBuhinData = dbConnection.getDataTable(sqlBuhinSearch);
                 //データバインド
                 lisBuhin.DataSource = this.lisBuhinData;
                 lisBuhin.DisplayMember = "BUHIN_NAME";
@@ -1151,8 +1150,8 @@ using System.Data.OleDb;
             sb.Append("#");
 
             sb.Append(" order by OBJ_DATE");
-            string qurey = sb.ToString();
-            korogasiData = dbConnection.getDataTable(qurey);
+            string query = sb.ToString();
+            korogasiData = dbConnection.getDataTable(query);
             dbConnection.close();
        
             return korogasiData;
