@@ -327,9 +327,9 @@ using System.Data.OleDb;
                 }
             }
             // Month
-            if (!string.IsNullOrEmpty(cbxMonth.Text.ToString()))
+            if (!string.IsNullOrEmpty(cbxMonth.Text))
             {
-                string zaikoMonth = cbxMonth.Text.ToString();
+                string zaikoMonth = cbxMonth.Text;
                 int monthInt;
                 if (!int.TryParse(zaikoMonth, out monthInt))
                 {
@@ -353,7 +353,7 @@ using System.Data.OleDb;
             // Day
             if (!string.IsNullOrEmpty(cbxDay.Text))
             {
-                string zaikoDay = cbxDay.Text.ToString();
+                string zaikoDay = cbxDay.Text;
                 int dayInt;
                 if (!int.TryParse(zaikoDay, out dayInt))
                 {
@@ -876,18 +876,15 @@ using System.Data.OleDb;
             if (this.lisOutputBuhin.SelectedItems.Count > 0)
             {
                 List<int> deleteNo = new List<int>();
-                int no ;
-                foreach (object i in lisOutputBuhin.SelectedIndices)
+                foreach (int i in lisOutputBuhin.SelectedIndices)
                 {
-                    no = (int)i;
-                    deleteNo.Add(no);
+                    deleteNo.Add(i);
                 }
                 // 追加した行は Delete で即時に消え、後ろの行がずれるため、後ろから削除する
                 deleteNo.Reverse();
                 foreach (int i in deleteNo)
                 {
-                    no = i;
-                    outputBuhinData.Rows[no].Delete();
+                    outputBuhinData.Rows[i].Delete();
                 }
                 
                 outputBuhinData.AcceptChanges();
@@ -905,7 +902,7 @@ using System.Data.OleDb;
 
             if (openDialog.ShowDialog() == DialogResult.OK)
             {
-                this.txtFolderPath.Text = openDialog.SelectedPath; ;
+                this.txtFolderPath.Text = openDialog.SelectedPath;
 
 
          
@@ -1176,8 +1173,8 @@ using System.Data.OleDb;
                         HSSFCellStyle otherstyle = (HSSFCellStyle)sheet.Workbook.CreateCellStyle();
                         otherstyle.CloneStyleFrom(sheet.GetRow(startRow+3).Cells[j + 2].CellStyle);
                         otherstyle.FillPattern = FillPattern.FineDots;
-                        otherstyle.FillForegroundColor = (short)NPOI.HSSF.Util.HSSFColor.Yellow.Index;
-                        otherstyle.FillBackgroundColor = (short)NPOI.HSSF.Util.HSSFColor.Yellow.Index;
+                        otherstyle.FillForegroundColor = NPOI.HSSF.Util.HSSFColor.Yellow.Index;
+                        otherstyle.FillBackgroundColor = NPOI.HSSF.Util.HSSFColor.Yellow.Index;
                         sheet.GetRow(startRow + 3).Cells[j + 2].CellStyle = otherstyle;
 
                     }
